@@ -62,6 +62,8 @@ using GoogleMobileAds.Api;
 		#else
 		string adUnitId = "unexpected_platform";
 		#endif
+		if (this.interstitial != null)
+			this.interstitial.Destroy ();
 		this.interstitial = new InterstitialAd(adUnitId);
 		// Called when an ad request has successfully loaded.
 		this.interstitial.OnAdLoaded += HandleInterstitialLoaded;
@@ -101,9 +103,8 @@ using GoogleMobileAds.Api;
 			this.interstitial.Show ();
 		} else {
 			print ("Interstitial is not ready yet.");
+			RequestInterstitial ();
 		}
-
-		RequestInterstitial ();
 	}
 
 	public void ShowBanner()
@@ -175,6 +176,7 @@ using GoogleMobileAds.Api;
 	public void HandleInterstitialClosed(object sender, EventArgs args)
 	{
 		print("HandleInterstitialClosed event received");
+		RequestInterstitial ();
 	}
 
 	public void HandleInterstitialLeftApplication(object sender, EventArgs args)

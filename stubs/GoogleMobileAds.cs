@@ -76,6 +76,12 @@ namespace GoogleMobileAds.Api
 			loaded = false;
 			Open ();
 		}
+
+		public void Destroy ()
+		{
+			Console.WriteLine ("AdMob interstitial destroyed");
+			loaded = false;
+		}
 	}
 
 	public class RewardBasedVideoAd {}

@@ -45,7 +45,7 @@ public class GameTests
 		Assert.Contains ("AdMob banner shown", Play ("call Admob ShowBanner"));
 		Assert.Contains ("IsInterstitialAvailable: True", Play ("call Admob IsInterstitialAvailable"));
 		var shown = Play ("call Admob ShowInterstitial");
-		Assert.Contains ("AdMob interstitial shown\nHandleInterstitialOpened event received\nHandleInterstitialClosed event received\nHandleInterstitialLoaded event received.", shown);
+		Assert.Contains ("AdMob interstitial shown\nHandleInterstitialOpened event received\nHandleInterstitialClosed event received\nAdMob interstitial destroyed\nHandleInterstitialLoaded event received.", shown);
 	}
 
 	[Fact]
