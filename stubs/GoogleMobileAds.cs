@@ -77,11 +77,7 @@ namespace GoogleMobileAds.Api
 			Open ();
 		}
 
-		public void Destroy ()
-		{
-			Console.WriteLine ("AdMob interstitial destroyed");
-			loaded = false;
-		}
+		public void Destroy () => Console.WriteLine ("AdMob interstitial destroyed");
 	}
 
 	public class RewardBasedVideoAd {}
