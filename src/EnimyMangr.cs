@@ -4,7 +4,7 @@ public class EnimyMangr : MonoBehaviour {
 
 	public GameObject finish;
 	public GameObject particls;
-	bool chako;
+	bool finishOpened;
 	// Use this for initialization
 	void Start () {
 		// The finish trigger stays off until every enemy is gone.
@@ -17,10 +17,10 @@ public class EnimyMangr : MonoBehaviour {
 	
 		// Runs once, when this object has no children left: opens the finish trigger and shows the
 		// particles.
-		if(chako==false && gameObject.transform.childCount==0 ){
+		if(finishOpened==false && gameObject.transform.childCount==0 ){
 			finish.gameObject.GetComponent<BoxCollider> ().enabled = true;
 			particls.SetActive (true);
-			chako = true;
+			finishOpened = true;
 		}
 
 
