@@ -15,7 +15,7 @@ public class GameManager : MonoBehaviour {
 	public bool StopTime;
 
 	private int Slevels=5;
-	private int counter1;
+	private int progressSaved;
 
 	public Text HeadShotText;
 	public Text BodyShotText;
@@ -84,16 +84,16 @@ public class GameManager : MonoBehaviour {
 			print ("MissionCompleteShooting");
 		}else{
 			GameComplete.SetActive (true);
-			// counter1 lets progress save only once per scene load. opl holds the highest passed
+			// progressSaved allows one save per scene load. opl holds the highest passed
 			// build index and never decreases. Level10 does not raise it.
-			if (counter1==0) {
+			if (progressSaved==0) {
 				if (Application.loadedLevelName != ("Level10")) {
 
 					if (PlayerPrefs.GetInt ("opl") < Application.loadedLevel) {
 						PlayerPrefs.SetInt ("opl", Application.loadedLevel);
 					}
 				}
-				counter1 = 1;
+				progressSaved = 1;
 			}
 			GameObject.Find ("GamePlay").GetComponent<AudioSource> ().enabled = false;
 			Time.timeScale = 0;
