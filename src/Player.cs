@@ -9,7 +9,7 @@ public class Player : MonoBehaviour
 
 	GameManager Gm;
 
-	GameObject playerrposition;
+	GameObject playerObject;
 
 	public GameObject SwimPosition;
 
@@ -24,7 +24,7 @@ public class Player : MonoBehaviour
 		// Whatever controller the Animator holds at start replaces the Inspector value and is put
 		// back inside NoWater triggers.
 		DefaultAnimator = gameObject.GetComponent<Animator> ().runtimeAnimatorController;
-		playerrposition = gameObject;
+		playerObject = gameObject;
 	}
 
 	void Update ()
